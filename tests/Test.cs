@@ -12,16 +12,11 @@ namespace PritaVo.Classes
         {
             ZalvoviaMailClient client = new ZalvoviaMailClient();
 
-            // ID 7 is Relations, so this needs a LastAuth value within the current or previous
-            // month under that application's registry key, or it throws
-            // UnauthorizedAccessException.
-            client.InitializeMailClient(7);
-
             SmtpConnection sc;
             SmtpConnection _SMTPConnection = new SmtpConnection();
             _SMTPConnection.FromAddress = "sender@mail.example";
-            _SMTPConnection.HostAddress = "203.0.113.10";
-            _SMTPConnection.HostPort = 25;
+            _SMTPConnection.HostAddress = "localhost";
+            _SMTPConnection.HostPort = Backend.Tests.MailTests.SmtpPort;
             _SMTPConnection.Password = "YOUR_SMTP_PASSWORD";
             _SMTPConnection.UserName = "mailuser@mail.example";
             _SMTPConnection.UseSSL = false;
@@ -29,9 +24,11 @@ namespace PritaVo.Classes
 
             client.SetSMTPConnection(sc);
 
-            // The result is not asserted, so this test only fails on exceptions, not on a failed
-            // send.
             ZalvoviaMailSendResult result = client.SendTestMailMessage("mailuser@mail.example");
+            Assert.IsTrue(result.Success, result.ErrorMessage);
+            string mail = Backend.Tests.MailTests.Arrived("Subject: PritaVo Test Message");
+            StringAssert.Contains(mail, "To: mailuser@mail.example");
+            StringAssert.Contains(mail, "Test Email sent from PritaVo.");
         }
     }
 }
