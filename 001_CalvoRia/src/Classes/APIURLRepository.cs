@@ -1,14 +1,17 @@
+using System;
+
 namespace CalvoRia.Classes
 {
     /// <summary>
-    /// Fixed endpoint addresses for the gateway's REST API; every request in this library is built
-    /// from one of these full URLs.
+    /// Endpoint addresses for the gateway's REST API; every request in this library is built
+    /// from one of these full URLs. The base address is the environment variable
+    /// CLICKATELL_API_URL when it is set, else the fixed address.
     /// </summary>
     internal static class APIURLRepository
     {
-        private const string _baseURL = "https://api.clickatell.com/rest/";
-        private const string _balanceURL = "https://api.clickatell.com/rest/account/balance";
-        private const string _sendSMSURL = "https://api.clickatell.com/rest/message";
+        private static readonly string _baseURL = Environment.GetEnvironmentVariable("CLICKATELL_API_URL") ?? "https://api.clickatell.com/rest/";
+        private static readonly string _balanceURL = _baseURL + "account/balance";
+        private static readonly string _sendSMSURL = _baseURL + "message";
 
         /// <summary>
         /// Not used by the shown request paths, which pass the full balance or message URL as the

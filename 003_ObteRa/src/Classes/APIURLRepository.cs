@@ -1,3 +1,5 @@
+using System;
+
 namespace ObteRa.Classes
 {
     /// <summary>
@@ -6,19 +8,18 @@ namespace ObteRa.Classes
     internal static class APIURLRepository
     {
         /// <summary>
-        /// Kept without a trailing path so that the send URL below can be built by appending a
-        /// resource name.
+        /// The environment variable SMSPORTAL_API_URL when it is set, else the fixed address. Kept
+        /// without a trailing path so that the URLs below can be built by appending a resource name.
         /// </summary>
-        private const string _baseURL = "https://rest.smsportal.com/";
+        private static readonly string _baseURL = Environment.GetEnvironmentVariable("SMSPORTAL_API_URL") ?? "https://rest.smsportal.com/";
         /// <summary>
-        /// Written out in full rather than built from the base URL because this endpoint sits under
-        /// the v2 path.
+        /// This endpoint sits under the v2 path.
         /// </summary>
-        private const string _balanceURL = "https://rest.smsportal.com/v2/Balance";
+        private static readonly string _balanceURL = _baseURL + "v2/Balance";
         /// <summary>
         /// Resolves to the base URL followed by "BulkMessages", with no version segment.
         /// </summary>
-        private const string _sendSMSURL = _baseURL + "BulkMessages";
+        private static readonly string _sendSMSURL = _baseURL + "BulkMessages";
         /// <summary>
         /// Base URL for the SMSPortal REST API
         /// </summary>
