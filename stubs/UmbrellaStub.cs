@@ -33,7 +33,7 @@ namespace Stubs
             else if (path[0] == "UmbrellaWebService" && path.Length == 3)
             {
                 XElement customer = _data.Element("customers").Elements().FirstOrDefault(c => (string)c.Element("Code") == path[2]);
-                XElement product = _data.Element("products").Elements().FirstOrDefault(p => (string)p.Element("code") == path[2]);
+                XElement product = Product(path[2]);
 
                 if (path[1] == "customer" && customer != null)
                 {
@@ -81,20 +81,20 @@ namespace Stubs
         {
             return Invoices(customer).SelectMany(i => i.Elements("line"))
                 .GroupBy(l => (string)l.Attribute("StockCode"))
-                .Select(g => new { StockCode = g.Key, Qty = g.Sum(l => (decimal)l.Attribute("Qty")), Excluding = g.Sum(l => LineTotal(l)) })
+                .Select(g => new { StockCode = g.Key, Product = Product(g.Key), Qty = g.Sum(l => (decimal)l.Attribute("Qty")), Excluding = g.Sum(l => LineTotal(l)) })
                 .OrderByDescending(p => p.Excluding)
                 .Take(10)
                 .Select(p => new XElement("product",
                     new XElement("StockCode", p.StockCode),
-                    new XElement("StockDescription", (string)Product(p.StockCode).Element("description")),
+                    new XElement("StockDescription", (string)p.Product.Element("description")),
                     new XElement("Qty", Amount(p.Qty)),
-                    new XElement("UnitOfMeasure", (string)Product(p.StockCode).Element("uom")),
+                    new XElement("UnitOfMeasure", (string)p.Product.Element("uom")),
                     Totals(p.Excluding)));
         }
 
         private XElement Product(string code)
         {
-            return _data.Element("products").Elements().First(p => (string)p.Element("code") == code);
+            return _data.Element("products").Elements().FirstOrDefault(p => (string)p.Element("code") == code);
         }
 
         private static decimal LineTotal(XElement line)
