@@ -85,5 +85,23 @@ namespace Backend.Tests
             Assert.IsTrue(refused.BalanceErrorOccurred());
             Assert.AreEqual("Response Status: Unauthorized - Request Authentication failed. Please ensure that a valid Authentication Token has been created and/or verify your Clickatell IP Lockdown settings; Clickatell API Error: 001 - Authentication failed", refused.LastBalanceError);
         }
+
+        [TestMethod]
+        public void LaterSuccessClearsTheEarlierError()
+        {
+            BalanceProvider balanceProvider = new BalanceProvider { AuthToken = "wrong-token" };
+            balanceProvider.GetBalance();
+            Assert.IsTrue(balanceProvider.BalanceErrorOccurred());
+            balanceProvider.AuthToken = Token;
+            Assert.IsTrue(balanceProvider.GetBalance() > 0);
+            Assert.IsFalse(balanceProvider.BalanceErrorOccurred(), balanceProvider.LastBalanceError);
+
+            SMSProvider smsProvider = new SMSProvider { AuthToken = "wrong-token" };
+            Assert.IsNull(smsProvider.SendSMS("082 123 4567", "Hello"));
+            Assert.IsTrue(smsProvider.SMSErrorOccurred());
+            smsProvider.AuthToken = Token;
+            Assert.IsTrue(smsProvider.SendSMS("082 123 4567", "Hello").Accepted);
+            Assert.IsFalse(smsProvider.SMSErrorOccurred(), smsProvider.LastSMSError);
+        }
     }
 }

@@ -28,8 +28,7 @@ namespace CalvoRia.Classes
         /// </summary>
         public float GetBalance()
         {
-            // The error text is never reset here, so an error from an earlier call stays visible
-            // after a later successful call.
+            _balanceError = "";
             BalanceDataModel balData = null;
             float balLevel = 0;
 

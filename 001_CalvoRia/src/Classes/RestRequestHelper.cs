@@ -173,8 +173,8 @@ namespace CalvoRia.Classes
                 {
                     // This parse is not inside a try block here; a non-JSON body on a 200 response
                     // throws into ExecuteRequest's catch.
-                    JToken content = JObject.Parse(response.Content);
-                    if (content["error"] != null)
+                    JToken content = JToken.Parse(response.Content) as JObject;
+                    if (content?["error"] != null)
                     {
                         failed = true;
                     }
@@ -194,6 +194,7 @@ namespace CalvoRia.Classes
         /// </summary>
         public IRestResponse ExecuteRequest()
         {
+            _requestError = "";
             IRestResponse response = null;
 
             if (TryParseHelper.TryParseString(_baseURL).Length > 0)

@@ -53,7 +53,7 @@ namespace CalvoRia.Classes
 
         /// <summary>
         /// Removes spaces and turns a leading 0 into country code 27, so "082 123 4567" becomes
-        /// "27821234567". An empty or null number throws on Substring.
+        /// "27821234567". A null number throws.
         /// </summary>
         private String FormatCellNumber(String cellNumber)
         {
@@ -61,7 +61,7 @@ namespace CalvoRia.Classes
 
             newNumber = newNumber.Replace(" ", "");
 
-            if (newNumber.Substring(0, 1) == "0")
+            if (newNumber.StartsWith("0"))
             {
                 newNumber = "27" + newNumber.Substring(1);
             }
@@ -75,6 +75,7 @@ namespace CalvoRia.Classes
         /// </summary>
         public SMSMessageDataModel SendSMS(string cellNumber, string message)
         {
+            _smsError = "";
             SMSResponseDataModel smsResp = null;
             SMSMessageDataModel smsMsg = null;
 
