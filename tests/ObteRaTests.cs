@@ -67,5 +67,23 @@ namespace Backend.Tests
 
             Assert.ThrowsExactly<IndexOutOfRangeException>(() => new BalanceProvider { AuthToken = "obtera" }.GetBalance());
         }
+
+        [TestMethod]
+        public void LaterSuccessClearsTheEarlierError()
+        {
+            BalanceProvider balanceProvider = new BalanceProvider { AuthToken = "obtera|wrong" };
+            balanceProvider.GetBalance();
+            Assert.IsTrue(balanceProvider.BalanceErrorOccurred());
+            balanceProvider.AuthToken = Token;
+            Assert.IsTrue(balanceProvider.GetBalance() > 0);
+            Assert.IsFalse(balanceProvider.BalanceErrorOccurred(), balanceProvider.LastBalanceError);
+
+            SMSProvider smsProvider = new SMSProvider { AuthToken = "obtera|wrong" };
+            Assert.IsNull(smsProvider.SendSMS("082 123 4567", "Hello"));
+            Assert.IsTrue(smsProvider.SMSErrorOccurred());
+            smsProvider.AuthToken = Token;
+            Assert.IsTrue(smsProvider.SendSMS("082 123 4567", "Hello").Accepted);
+            Assert.IsFalse(smsProvider.SMSErrorOccurred(), smsProvider.LastSMSError);
+        }
     }
 }

@@ -13,8 +13,8 @@ namespace ObteRa.Classes
     public class BalanceProvider: IBalanceProvider
     {
         /// <summary>
-        /// Stays null until a request fails; BalanceErrorOccurred treats null and empty alike as no
-        /// error.
+        /// Cleared at the start of each GetBalance; BalanceErrorOccurred treats null and empty alike
+        /// as no error.
         /// </summary>
         private string _balanceError;
         /// <summary>
@@ -35,6 +35,8 @@ namespace ObteRa.Classes
         /// <returns>float</returns>
         public float GetBalance()
         {
+            // clear the error from any earlier balance request
+            this._balanceError = "";
             // set default balance value
             float balance = 0;
             // declare SMSPortal REST Helper object

@@ -21,8 +21,8 @@ namespace ObteRa.Classes
         /// </summary>
         private string _baseURL;
         /// <summary>
-        /// Cleared only at the start of BuildResponseErrorMessage; the early-exit paths and the
-        /// exception path overwrite it instead of appending.
+        /// Cleared at the start of ExecuteRequest and of BuildResponseErrorMessage; the early-exit
+        /// paths and the exception path overwrite it instead of appending.
         /// </summary>
         private string _requestError;
         private string _authToken;
@@ -249,10 +249,10 @@ namespace ObteRa.Classes
             // try and deserialzied the response content
             else if (ObteRa.Classes.TryParseHelper.TryParseString(response.Content) != "")
             {
-                // Deserialize the response data
-                JObject jObj = JObject.Parse(response.Content);
+                // Deserialize the response data; only an object can carry an error
+                JObject jObj = JToken.Parse(response.Content) as JObject;
                 // get error data from response
-                JToken jError = jObj["error"];
+                JToken jError = jObj?["error"];
                 // check that the error was found within the API response
                 if (jError != null)
                 {
@@ -270,6 +270,8 @@ namespace ObteRa.Classes
         /// </summary>
         public IRestResponse ExecuteRequest()
         {
+            // clear the error from any earlier request
+            this._requestError = "";
             // create default response object
             IRestResponse response = null;
             // check if a base URL was specified

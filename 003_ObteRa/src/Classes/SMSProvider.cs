@@ -82,7 +82,7 @@ namespace ObteRa.Classes
             // remove any spaces from the cell number
             formattedCell = formattedCell.Replace(" ", "");
             // check if the cell starts with a 0
-            if (formattedCell.Substring(0, 1) == "0")
+            if (formattedCell.StartsWith("0"))
             {
                 // replace the leading 0 with 27
                 formattedCell = "27" + formattedCell.Substring(1);
@@ -99,6 +99,8 @@ namespace ObteRa.Classes
         /// <returns>SMSMessageDataModel</returns>
         public SMSMessageDataModel SendSMS(string cellNumber, string message)
         {
+            // clear the error from any earlier send
+            this._smsError = "";
             // set response data objects
             SMSResponseDataModel sendResponseData = null;
             // Stays null unless the response carries a non-empty data.message array, so callers
