@@ -75,17 +75,19 @@ namespace ZalleNex.Classes
         /// </summary>
         public int GetInvoiceCountFast(string umUrl)
         {
-            XmlReader reader = XmlReader.Create(umUrl + "/UmbrellaWebService/customerinvoices/" + Code);
             int retVal = 0;
-            while (reader.Read())
+            using (XmlReader reader = XmlReader.Create(umUrl + "/UmbrellaWebService/customerinvoices/" + Code))
             {
-                // Only detect start elements.
-                if (reader.NodeType == XmlNodeType.Element)
+                while (reader.Read())
                 {
-                    // Get element name and switch on it.
-                    if (reader.Name == "customerinvoices")
+                    // Only detect start elements.
+                    if (reader.NodeType == XmlNodeType.Element)
                     {
-                        retVal++;
+                        // Get element name and switch on it.
+                        if (reader.Name == "customerinvoices")
+                        {
+                            retVal++;
+                        }
                     }
                 }
             }
