@@ -708,6 +708,7 @@ namespace PritaVo.Classes
                 }
                 finally
                 {
+                    client.Dispose();
                     client = null;
                     // Disposing the message releases the file handles held by its attachments.
                     message.Dispose();
