@@ -190,7 +190,7 @@ namespace ObteRa.Classes
                     if (jError != null)
                     {
                         // deserialze error data
-                        ErrorDataModel errorData = JsonConvert.DeserializeObject<ErrorDataModel>(((object)jError).ToString());
+                        ErrorDataModel errorData = JsonConvert.DeserializeObject<ErrorDataModel>(jError.ToString());
                         // check that the error was deserialized
                         if (errorData != null)
                         {
@@ -400,10 +400,10 @@ namespace ObteRa.Classes
             set 
             {
                 // split the creds based on | key
-                string username = value.Split('|')[0].ToString();
+                string username = value.Split('|')[0];
                 // Only the first two parts are used, so a password that itself contains '|' is cut
                 // at that character.
-                string password = value.Split('|')[1].ToString();
+                string password = value.Split('|')[1];
                 // perform base64 encoding on the credentials
                 string base64Encoded = Convert.ToBase64String(Encoding.UTF8.GetBytes(username + ":" + password));
                 // prepend Basic to string and store it

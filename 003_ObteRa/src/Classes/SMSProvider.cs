@@ -158,7 +158,7 @@ namespace ObteRa.Classes
                         if (jData["message"] != null)
                         {
                             // deserialize the response data
-                            sendResponseData = Newtonsoft.Json.JsonConvert.DeserializeObject<SMSResponseDataModel>(((object)jData).ToString());
+                            sendResponseData = Newtonsoft.Json.JsonConvert.DeserializeObject<SMSResponseDataModel>(jData.ToString());
                             // dispose of unecessary data objects
                             jData = null;
                             // check if any data was provided in the response
