@@ -14,8 +14,8 @@ namespace CalvoRia.Classes
         private static readonly string _sendSMSURL = _baseURL + "message";
 
         /// <summary>
-        /// Not used by the shown request paths, which pass the full balance or message URL as the
-        /// client base.
+        /// Not used by the requests of this library, which pass the full balance or message URL as
+        /// the client base.
         /// </summary>
         public static string APIBaseURL
         {

@@ -53,7 +53,7 @@ namespace CalvoRia.Classes
                         JToken balDataToken = JObject.Parse(response.Content)["data"];
                         if (balDataToken != null)
                         {
-                            balData = JsonConvert.DeserializeObject<BalanceDataModel>(balDataToken.ToString()); ;
+                            balData = JsonConvert.DeserializeObject<BalanceDataModel>(balDataToken.ToString());
                             if (balData != null)
                             {
                                 balLevel = balData.Balance;

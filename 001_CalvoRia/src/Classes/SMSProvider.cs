@@ -71,7 +71,8 @@ namespace CalvoRia.Classes
 
         /// <summary>
         /// Sends to a single recipient and returns that recipient's result, or null. A null
-        /// response from the helper makes response.Content throw outside the try block.
+        /// response from the helper makes response.Content throw inside the try block, which
+        /// records it as an SMS Response Deserialization Error.
         /// </summary>
         public SMSMessageDataModel SendSMS(string cellNumber, string message)
         {
