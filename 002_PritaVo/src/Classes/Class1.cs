@@ -965,7 +965,7 @@ namespace PritaVo.Classes
         /// attachment details for use in Email</param>
         public void AddAttachment(ZalvoviaMailAttachment attachment)
         {
-            bool doAdd = false;
+            bool duplicate = false;
 
             if (this._attachments == null)
             {
@@ -976,19 +976,18 @@ namespace PritaVo.Classes
             {
                 foreach (ZalvoviaMailAttachment current in this._attachments)
                 {
-                    // Duplicates are detected by matching both type and path; here doAdd being
-                    // true means a match was found, so the attachment is not added.
-                    doAdd = (current.AttachmentType == attachment.AttachmentType)
+                    // Duplicates are detected by matching both type and path.
+                    duplicate = (current.AttachmentType == attachment.AttachmentType)
                         & (current.FilePath == attachment.FilePath);
 
-                    if (doAdd)
+                    if (duplicate)
                     {
                         break;
                     }
                 }
             }
 
-            if (!doAdd)
+            if (!duplicate)
             {
                 _attachments.Add(attachment);
             }
