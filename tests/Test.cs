@@ -12,17 +12,15 @@ namespace PritaVo.Classes
         {
             ZalvoviaMailClient client = new ZalvoviaMailClient();
 
-            SmtpConnection sc;
-            SmtpConnection _SMTPConnection = new SmtpConnection();
-            _SMTPConnection.FromAddress = "sender@mail.example";
-            _SMTPConnection.HostAddress = "localhost";
-            _SMTPConnection.HostPort = Backend.Tests.MailTests.SmtpPort;
-            _SMTPConnection.Password = "YOUR_SMTP_PASSWORD";
-            _SMTPConnection.UserName = "mailuser@mail.example";
-            _SMTPConnection.UseSSL = false;
-            sc = _SMTPConnection;
+            SmtpConnection smtpConnection = new SmtpConnection();
+            smtpConnection.FromAddress = "sender@mail.example";
+            smtpConnection.HostAddress = "localhost";
+            smtpConnection.HostPort = Backend.Tests.MailTests.SmtpPort;
+            smtpConnection.Password = "YOUR_SMTP_PASSWORD";
+            smtpConnection.UserName = "mailuser@mail.example";
+            smtpConnection.UseSSL = false;
 
-            client.SetSMTPConnection(sc);
+            client.SetSMTPConnection(smtpConnection);
 
             ZalvoviaMailSendResult result = client.SendTestMailMessage("mailuser@mail.example");
             Assert.IsTrue(result.Success, result.ErrorMessage);
