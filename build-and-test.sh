@@ -8,7 +8,7 @@ cd "$(dirname "$0")"
 dotnet build Backend.slnx
 
 service mariadb start
-mariadb < 005_RelationsScheduler/src/schema.sql
+mariadb < RelationsScheduler/src/schema.sql
 
 export CLICKATELL_API_URL=http://127.0.0.1:8701/
 export SMSPORTAL_API_URL=http://127.0.0.1:8702/

@@ -1,4 +1,4 @@
-// Stand-in for the Clickatell REST API that 001_CalvoRia calls. Every request needs "X-Version: 1"
+// Stand-in for the Clickatell REST API that CalvoRia calls. Every request needs "X-Version: 1"
 // and "Authorization: Bearer TOKEN" of an account given at start. GET account/balance gives the
 // account's credit; POST message sends {"text","to":[...],"maxMessageParts"} to each number.
 using Newtonsoft.Json.Linq;

@@ -1,4 +1,4 @@
-// Stand-in for the SMSPortal REST API that 003_ObteRa calls. Every request needs
+// Stand-in for the SMSPortal REST API that ObteRa calls. Every request needs
 // "Authorization: Basic base64(USERNAME:PASSWORD)" of an account given at start. GET v2/Balance
 // gives the account's credit; POST BulkMessages sends {"messages":[{"content","destination"}]}.
 using Newtonsoft.Json.Linq;

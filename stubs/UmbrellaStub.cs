@@ -1,4 +1,4 @@
-// Stand-in for the Umbrella web service that 004_ZalleNex reads. It answers, under
+// Stand-in for the Umbrella web service that ZalleNex reads. It answers, under
 // /UmbrellaWebService/, customers, customer/{code}, customerinvoices/{code},
 // customertop10products/{code} and Product/{code} with XML built from one data file
 // (umbrella-data.xml: customers, products, and invoices with their lines). Anything else is 404.
